@@ -147,8 +147,9 @@ public partial class MainWindow : Window
         int index = -1;
         try {
             int value = Convert.ToInt32 (indexBox.Text);
-            // The index is held to the same range as panel numbers, 0 to NumPanels - 1.
-            if (value >= 0 && value < NumPanels)
+            // Only the lower bound is checked here; each caller checks the upper one against the
+            // panel's own child count.
+            if (value >= 0)
                 index = value;
             else
                 indexBox.Text = "Invalid index!";
