@@ -39,7 +39,7 @@ public partial class MainWindow : Window
         SplitPanel p = GetPanel ();
         if (p == null)
             return;
-        p.Orientation = (p.Orientation == System.Windows.Controls.Orientation.Horizontal) ? Orientation.Vertical : Orientation.Horizontal;
+        p.Orientation = (p.Orientation == Orientation.Horizontal) ? Orientation.Vertical : Orientation.Horizontal;
     }
 
     void AddChild (object sender, RoutedEventArgs args)
@@ -175,7 +175,7 @@ public partial class MainWindow : Window
         // NaN is the failure marker; callers test it with double.IsNaN.
         double size = double.NaN;
         try {
-            double value = System.Convert.ToDouble (sizeBox.Text);
+            double value = Convert.ToDouble (sizeBox.Text);
             if (value >= 0 && !double.IsInfinity (value) && !double.IsNaN (value))
                 size = value;
             else
