@@ -27,11 +27,11 @@ public partial class MainWindow : Window
         panels [4] = panel5;
         panels [5] = panel6;
 
-        button1.Click += FlipOrientation;
-        button2.Click += AddChild;
-        button3.Click += RemoveChild;
-        button4.Click += SplitChild;
-        button5.Click += CombineChildren;
+        flipOrientationButton.Click += FlipOrientation;
+        addChildButton.Click += AddChild;
+        removeChildButton.Click += RemoveChild;
+        splitChildButton.Click += SplitChild;
+        combineChildrenButton.Click += CombineChildren;
     }
 
     void FlipOrientation (object sender, RoutedEventArgs args)
